@@ -124,7 +124,7 @@ public class Ball : MonoBehaviour
                 t = new Touch();
                 t = Input.GetTouch(0);
                 Swipe(t);
-                if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Moved && saveData.Instance.mData.controlType == (int)SaveData.control.TOUCH)
+                if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Moved && saveData.Instance.mData.controlType == (int)saveData.control.TOUCH)
                 {
                     Swing_Ball(t);
                     Swinging = true;
@@ -290,7 +290,7 @@ public class Ball : MonoBehaviour
             else
             {
 
-                if (saveData.Instance.mData.controlType == (int)SaveData.control.TILT)
+                if (saveData.Instance.mData.controlType == (int)saveData.control.TILT)
                 {
                     TiltControl();
                 }

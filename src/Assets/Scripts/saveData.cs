@@ -9,6 +9,7 @@ using System;
 
 public class saveData : MonoBehaviour
 {
+    public enum control { TOUCH, TILT }
 
     [Serializable]
     public class PlayerData
