@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -34,6 +35,15 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Engine.Instantiate(original, position);
+        }
+
+        // every T on an active object, in creation order
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            var found = new List<T>();
+            foreach (GameObject g in Engine.objects)
+                if (g.activeInHierarchy) found.AddRange(g.components.OfType<T>());
+            return found.ToArray();
         }
 
         public static void Destroy(Object obj) => Engine.destroyQueue.Add(obj);
@@ -80,7 +90,7 @@ namespace UnityEngine
             if (active == value) return;
             active = value;
             if (value) Engine.Wake(this);
-            else Engine.StopCoroutines(this);
+            else Engine.StopInactiveCoroutines();
         }
 
         public T GetComponent<T>()

@@ -2,6 +2,7 @@
 // application, the camera and the rendering and sound components (which draw and play nothing).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 
 namespace UnityEngine
@@ -89,7 +90,7 @@ namespace UnityEngine
         public int pixelWidth = 1080;
         public int pixelHeight = 1920;
 
-        public static Camera main => Engine.FindObjectOfType<Camera>();
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault();
 
         // screen pixels to world units, linearly around the camera's position
         public Vector3 ScreenToWorldPoint(Vector3 position)

@@ -2,6 +2,7 @@
 // system, video, scene management.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -53,7 +54,7 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current => Engine.FindObjectOfType<EventSystem>();
+        public static EventSystem current => FindObjectsOfType<EventSystem>().FirstOrDefault();
 
         public GameObject currentSelectedGameObject { get; private set; }
 

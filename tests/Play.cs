@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// drives the game as a player would, through the example that plays Unity's part
+static class Play
+{
+    public static StringWriter Log;
+
+    // a new start of the game; the same profile folder is a later start on the same phone
+    public static string Start(string profile = null)
+    {
+        profile = profile ?? Path.Combine(Path.GetTempPath(), "profile-" + Guid.NewGuid());
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", profile);
+        Log = new StringWriter();
+        Console.SetError(Log);
+        Game.Start();
+        Run("frames 2");
+        return profile;
+    }
+
+    public static void Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Assert.True(Game.Run(command, Console.Out));
+        }
+    }
+
+    public static string Screen()
+    {
+        var output = new StringWriter();
+        Game.Show(output);
+        return output.ToString();
+    }
+
+    public static bool Shows(string line) => Screen().Split('\n').Contains(line.TrimEnd());
+
+    public static saveData.PlayerData Profile => saveData.Instance.mData;
+
+    public static T Find<T>(string name) where T : Component => Object.FindObjectsOfType<T>().First(c => c.name == name);
+
+    // the planets of the game from the lowest up, the start planet left out
+    public static GameObject[] PlanetsAbove() => Object.FindObjectsOfType<Obstacle>().Select(o => o.gameObject)
+        .Where(p => p != LevelManager.instance.STarget).OrderBy(p => p.transform.position.y).ToArray();
+
+    // waits while the ball circles, presses space when its flight will meet the target, then flies until it lands or dies
+    public static void JumpTo(GameObject target, float targetRadius)
+    {
+        for (int frame = 0; frame < 600; frame++)
+        {
+            Ball ball = Ball.Instance;
+            Vector2 position = ball.transform.position, centre = ball.attached.transform.position;
+            Vector2 step = (position - centre + new Vector2(0f, 0.1f)) / ball.Slowness + new Vector2(0f, 0.1f);
+            for (int k = 1; k < 80; k++)
+            {
+                if ((position + step * k - (Vector2)target.transform.position).sqrMagnitude < (targetRadius + 0.2f) * (targetRadius + 0.2f))
+                {
+                    Fly();
+                    return;
+                }
+            }
+            Run("frames 1");
+        }
+        Assert.Fail("never aimed at " + target.name);
+    }
+
+    // flies off downwards, away from every planet, until the ball shrinks away
+    public static void Die()
+    {
+        while (Ball.Instance.transform.position.y > Ball.Instance.attached.transform.position.y - 2.9f)
+        {
+            Run("frames 1");
+        }
+        Fly();
+        Assert.False(Ball.Instance.gameObject.activeSelf);
+    }
+
+    static void Fly()
+    {
+        Run("key space");
+        for (int frame = 0; frame < 100 && Ball.Instance.Push && Ball.Instance.gameObject.activeSelf && !Ball.Instance.win; frame++)
+        {
+            Run("frames 1");
+        }
+    }
+}
