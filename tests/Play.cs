@@ -37,7 +37,7 @@ static class Play
         return output.ToString();
     }
 
-    public static bool Shows(string line) => Screen().Split('\n').Contains(line.TrimEnd());
+    public static bool Shows(string line) => Screen().Split('\n').Any(shown => shown.TrimEnd() == line.TrimEnd());
 
     public static saveData.PlayerData Profile => saveData.Instance.mData;
 
@@ -47,7 +47,7 @@ static class Play
     public static GameObject[] PlanetsAbove() => Object.FindObjectsOfType<Obstacle>().Select(o => o.gameObject)
         .Where(p => p != LevelManager.instance.STarget).OrderBy(p => p.transform.position.y).ToArray();
 
-    // waits while the ball circles, presses space when its flight will meet the target, then flies until it lands or dies
+    // waits while the ball circles, then presses space when its flight will meet the target
     public static void JumpTo(GameObject target, float targetRadius)
     {
         for (int frame = 0; frame < 600; frame++)
@@ -59,7 +59,7 @@ static class Play
             {
                 if ((position + step * k - (Vector2)target.transform.position).sqrMagnitude < (targetRadius + 0.2f) * (targetRadius + 0.2f))
                 {
-                    Fly();
+                    Fly(target);
                     return;
                 }
             }
@@ -71,18 +71,19 @@ static class Play
     // flies off downwards, away from every planet, until the ball shrinks away
     public static void Die()
     {
-        while (Ball.Instance.transform.position.y > Ball.Instance.attached.transform.position.y - 2.9f)
+        for (int frame = 0; frame < 100 && Ball.Instance.transform.position.y > Ball.Instance.attached.transform.position.y - 2.9f; frame++)
         {
             Run("frames 1");
         }
-        Fly();
+        Fly(null);
         Assert.False(Ball.Instance.gameObject.activeSelf);
     }
 
-    static void Fly()
+    // until the ball lands, dies, wins or takes the target away
+    static void Fly(GameObject target)
     {
         Run("key space");
-        for (int frame = 0; frame < 100 && Ball.Instance.Push && Ball.Instance.gameObject.activeSelf && !Ball.Instance.win; frame++)
+        for (int frame = 0; frame < 100 && Ball.Instance.Push && Ball.Instance.gameObject.activeSelf && !Ball.Instance.win && (target == null || target.activeSelf); frame++)
         {
             Run("frames 1");
         }
