@@ -176,7 +176,7 @@ public static class Scenes
         wave.tag = "wave";
         wave.AddComponent<SpriteRenderer>().sprite = Blank("Wave");
         BoxCollider2D waveArea = wave.AddComponent<BoxCollider2D>();
-        waveArea.size = new Vector2(12f, 3f);
+        waveArea.size = new Vector2(20f, 3f);
         waveArea.isTrigger = true;
         wave.AddComponent<Wave>().ball = ball;
 

@@ -48,7 +48,7 @@ static class Play
         .Where(p => p != LevelManager.instance.STarget).OrderBy(p => p.transform.position.y).ToArray();
 
     // waits while the ball circles, then presses space when its flight will meet the target
-    public static void JumpTo(GameObject target, float targetRadius)
+    public static void Aim(GameObject target, float targetRadius)
     {
         for (int frame = 0; frame < 600; frame++)
         {
@@ -59,13 +59,19 @@ static class Play
             {
                 if ((position + step * k - (Vector2)target.transform.position).sqrMagnitude < (targetRadius + 0.2f) * (targetRadius + 0.2f))
                 {
-                    Fly(target);
+                    Run("key space");
                     return;
                 }
             }
             Run("frames 1");
         }
         Assert.Fail("never aimed at " + target.name);
+    }
+
+    public static void JumpTo(GameObject target, float targetRadius)
+    {
+        Aim(target, targetRadius);
+        Fly(target);
     }
 
     // flies off downwards, away from every planet, until the ball shrinks away
@@ -75,6 +81,7 @@ static class Play
         {
             Run("frames 1");
         }
+        Run("key space");
         Fly(null);
         Assert.False(Ball.Instance.gameObject.activeSelf);
     }
@@ -82,7 +89,6 @@ static class Play
     // until the ball lands, dies, wins or takes the target away
     static void Fly(GameObject target)
     {
-        Run("key space");
         for (int frame = 0; frame < 100 && Ball.Instance.Push && Ball.Instance.gameObject.activeSelf && !Ball.Instance.win && (target == null || target.activeSelf); frame++)
         {
             Run("frames 1");
