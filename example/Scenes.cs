@@ -124,6 +124,7 @@ public static class Scenes
         {
             ShopManager item = ShopItem(characters[i].Planet_Name, ShopManager.type.character, changer.lists[i / 4]);
             item.characterId = characters[i].Planet_Name;
+            item.price = int.Parse(characters[i].Planet_Price);
             item.selecedImage = Obj(item.name + "Selected", item.gameObject, false);
         }
         Button("ListLeft").onClick.AddListener(changer.left);
