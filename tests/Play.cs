@@ -77,7 +77,7 @@ static class Play
     // flies off downwards, away from every planet, until the ball shrinks away
     public static void Die()
     {
-        for (int frame = 0; frame < 100 && Ball.Instance.transform.position.y > Ball.Instance.attached.transform.position.y - 2.9f; frame++)
+        for (int frame = 0; frame < 100 && Ball.Instance.transform.position.y > Ball.Instance.attached.transform.position.y - 2.5f; frame++)
         {
             Run("frames 1");
         }
