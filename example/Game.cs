@@ -31,7 +31,7 @@ public static class Game
                 if (button == null)
                 {
                     output.WriteLine("no button " + words[1]);
-                    return true;
+                    break;
                 }
                 EventSystem.current?.SetSelectedGameObject(button.gameObject);
                 button.onClick.Invoke();

@@ -163,7 +163,7 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject, new() => new T { name = typeof(T).Name };
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Vector3 worldPosition;
         private Transform parentTransform;
@@ -199,8 +199,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => eulerAngles += new Vector3(xAngle, yAngle, zAngle);
-
-        public IEnumerator GetEnumerator() => children.GetEnumerator();
     }
 
     public sealed class Coroutine

@@ -118,10 +118,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Simulate(float t, bool withChildren, bool restart) => isPlaying = false;
-        public void Play() => isPlaying = true;
+        public void Simulate(float t, bool withChildren, bool restart) { }
+        public void Play() { }
     }
 
     public class AudioSource : Behaviour
