@@ -22,12 +22,12 @@ namespace com.unity3d.player
     }
 
     // runs the Java side's work on later frames; one lives as long as the player does
-    public class JavaThread : MonoBehaviour
+    internal class JavaThread : MonoBehaviour
     {
         private static JavaThread current;
         private readonly List<(float due, float posted, Action work)> queue = new List<(float, float, Action)>();
 
-        public static JavaThread Current
+        internal static JavaThread Current
         {
             get
             {
@@ -42,7 +42,7 @@ namespace com.unity3d.player
         }
 
         // work runs on a later frame, once delay seconds of game time have passed
-        public void Post(float delay, Action work) => queue.Add((Time.time + delay, Time.time, work));
+        internal void Post(float delay, Action work) => queue.Add((Time.time + delay, Time.time, work));
 
         void Update()
         {
