@@ -37,8 +37,7 @@ public class ControlTests
     public void SwipeUpOrSpaceInFlightMakesAWaveThatKnocksMovingEnemies()
     {
         Play.Start();
-        Play.Profile.maxLevelReached = 3;
-        Play.Run("click LevelSelectionButton", "frames 2", "click Level3", "frames 2");
+        Play.OpenLevel(3);
         Play.JumpTo(LevelManager.instance.obst1, 2f);
         RotateObstacle enemy = Object.FindObjectsOfType<RotateObstacle>().First(e => e.Enemy_Type == 1);
         Play.Aim(Play.PlanetsAbove()[1], 2f);

@@ -17,7 +17,7 @@ public class LevelTests
         Play.Run("click backbutton", "frames 2");
         Assert.True(Play.Shows("scene MainMenu"));
 
-        Play.Run("click LevelSelectionButton", "frames 2", "click Level1", "frames 2");
+        Play.OpenLevel(1);
         Assert.True(Play.Shows("scene Gameplay"));
         Assert.Equal(1, GameManager.instance.GameMode);
         Assert.Equal(1, GameManager.instance.CurrentLevel.Stage_Number);
@@ -30,7 +30,7 @@ public class LevelTests
     public void ReachingTheLastPlanetWinsAndOpensTheNextLevel()
     {
         Play.Start();
-        Play.Run("click LevelSelectionButton", "frames 2", "click Level1", "frames 2");
+        Play.OpenLevel(1);
         foreach (GameObject planet in Play.PlanetsAbove())
         {
             if (!Ball.Instance.win) Play.JumpTo(planet, 2f);
@@ -46,8 +46,7 @@ public class LevelTests
     public void TheLastLevelHasNoNextLevel()
     {
         Play.Start();
-        Play.Profile.maxLevelReached = 3;
-        Play.Run("click LevelSelectionButton", "frames 2", "click Level3", "frames 2");
+        Play.OpenLevel(3);
         foreach (GameObject planet in Play.PlanetsAbove())
         {
             if (!Ball.Instance.win) Play.JumpTo(planet, 2f);
@@ -61,8 +60,7 @@ public class LevelTests
     public void HittingAnEnemyInALevelLoses()
     {
         Play.Start();
-        Play.Profile.maxLevelReached = 3;
-        Play.Run("click LevelSelectionButton", "frames 2", "click Level3", "frames 2");
+        Play.OpenLevel(3);
         Play.JumpTo(LevelManager.instance.obst1, 2f);
         GameObject enemy = Object.FindObjectsOfType<RotateObstacle>().First(e => e.Enemy_Type == 1).gameObject;
         Play.JumpTo(enemy, 0.5f);

@@ -30,6 +30,13 @@ static class Play
         }
     }
 
+    // opens a level from the main menu as the player does, once it has been reached
+    public static void OpenLevel(int stage)
+    {
+        if (Profile.maxLevelReached < stage) Profile.maxLevelReached = stage;
+        Run("click LevelSelectionButton", "frames 2", "click Level" + stage, "frames 2");
+    }
+
     public static string Screen()
     {
         var output = new StringWriter();

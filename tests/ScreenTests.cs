@@ -58,8 +58,7 @@ public class ScreenTests
     public void ShieldBoughtInGameRemovesTheEnemiesItTouches()
     {
         Play.Start();
-        Play.Profile.maxLevelReached = 3;
-        Play.Run("click LevelSelectionButton", "frames 2", "click Level3", "frames 2");
+        Play.OpenLevel(3);
         Play.JumpTo(LevelManager.instance.obst1, 2f);
         int coins = Play.Profile.TotalCoins;
         Play.Run("click shieldButton");
