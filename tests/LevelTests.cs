@@ -31,10 +31,7 @@ public class LevelTests
     {
         Play.Start();
         Play.OpenLevel(1);
-        foreach (GameObject planet in Play.PlanetsAbove())
-        {
-            if (!Ball.Instance.win) Play.JumpTo(planet, 2f);
-        }
+        Play.PlayToTheEnd();
         Assert.True(Play.Shows("text gameOverText:  你赢了 "));
         Assert.Equal(2, Play.Profile.maxLevelReached);
         Play.Run("click NextLevel", "frames 2");
@@ -47,10 +44,7 @@ public class LevelTests
     {
         Play.Start();
         Play.OpenLevel(3);
-        foreach (GameObject planet in Play.PlanetsAbove())
-        {
-            if (!Ball.Instance.win) Play.JumpTo(planet, 2f);
-        }
+        Play.PlayToTheEnd();
         Assert.True(Play.Shows("text gameOverText:  你赢了 "));
         Assert.False(Play.Shows("button NextLevel"));
         Assert.Equal(4, Play.Profile.maxLevelReached);

@@ -81,6 +81,15 @@ static class Play
         Fly(target);
     }
 
+    // jumps from planet to planet until the level is won
+    public static void PlayToTheEnd()
+    {
+        foreach (GameObject planet in PlanetsAbove())
+        {
+            if (!Ball.Instance.win) JumpTo(planet, 2f);
+        }
+    }
+
     // flies off downwards, away from every planet, until the ball shrinks away
     public static void Die()
     {
