@@ -51,21 +51,25 @@ namespace UnityEngine
         internal static void Step(ref HashSet<(Collider2D, Collider2D)> previous)
         {
             var colliders = new List<Collider2D>();
+            var bodies = new List<bool>();
             foreach (GameObject g in Engine.objects)
                 if (g.activeInHierarchy)
                     foreach (Component c in g.components)
-                        if (c is Collider2D col && col.enabled && !col.dead) colliders.Add(col);
+                        if (c is Collider2D col && col.enabled && !col.dead)
+                        {
+                            colliders.Add(col);
+                            bodies.Add(g.GetComponent<Rigidbody2D>() != null);
+                        }
 
             var current = new HashSet<(Collider2D, Collider2D)>();
             var began = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 Collider2D a = colliders[i];
-                bool aBody = a.GetComponent<Rigidbody2D>() != null;
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D b = colliders[j];
-                    if (a.gameObject == b.gameObject || (!aBody && b.GetComponent<Rigidbody2D>() == null) || !Overlap(a, b)) continue;
+                    if (a.gameObject == b.gameObject || (!bodies[i] && !bodies[j]) || !Overlap(a, b)) continue;
                     current.Add((a, b));
                     if (!previous.Contains((a, b))) began.Add((a, b));
                 }
