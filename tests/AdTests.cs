@@ -21,6 +21,7 @@ public class AdTests
     {
         Play.Start();
         Play.Run(VideoLoads, "click adsButtons");
+        Assert.Equal(1, Count("load Video"));
         Assert.Equal(80, Play.Profile.TotalCoins);
         Assert.Equal(1, Play.Profile.totalCoinsAds);
         Assert.Equal(1, Play.Profile.totalWatchedRewardAds);
@@ -100,7 +101,7 @@ public class AdTests
     [Fact]
     public void InterstitialFollowsGamesUnlessAdsAreRemoved()
     {
-        Play.Start();
+        string profile = Play.Start();
         Assert.Equal(1, Count("ADManager banner shown"));
         Play.Profile.numberOfPlayedGames = 5;
         Play.Profile.gameNumberForVideoOffer = 100;
@@ -113,6 +114,10 @@ public class AdTests
         Play.Run("click RestartButton", VideoLoads);
         Lose();
         Assert.Equal(1, Count("ADManager interstitial shown"));
+
+        saveData.Instance.saveLocal();
+        Play.Start(profile);
+        Assert.Equal(0, Count("ADManager banner shown"));
     }
 
     [Fact]

@@ -62,12 +62,15 @@ namespace com.brirevio.ad
 			{
 				return;
 			}
-			AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager");
+			using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager"))
 
 			//调用java中的静态方法
-			cls_ADManager.CallStatic<AndroidJavaObject>("getInstance").Call("onPause",obj_Activity);
+			using (AndroidJavaObject obj_ADManager = cls_ADManager.CallStatic<AndroidJavaObject>("getInstance"))
+			{
+				obj_ADManager.Call("onPause",obj_Activity);
+			}
 
 
 		}
@@ -78,12 +81,15 @@ namespace com.brirevio.ad
 			{
 				return;
 			}
-			AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager");
+			using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager"))
 
 			//调用java中的静态方法
-			cls_ADManager.CallStatic<AndroidJavaObject>("getInstance").Call("onResume",obj_Activity);
+			using (AndroidJavaObject obj_ADManager = cls_ADManager.CallStatic<AndroidJavaObject>("getInstance"))
+			{
+				obj_ADManager.Call("onResume",obj_Activity);
+			}
 
 		}
 		public void init(){
@@ -91,7 +97,8 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
-				using (AndroidJavaObject obj_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+				using (AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+				using (AndroidJavaObject obj_ADManager = cls_ADManager.CallStatic<AndroidJavaObject>("getInstance"))
 				{
 					Debug.Log("Init");
 					obj_ADManager.Call("initWithUnity",obj_Activity);
@@ -109,7 +116,8 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
-				using (AndroidJavaObject obj_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+				using (AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+				using (AndroidJavaObject obj_ADManager = cls_ADManager.CallStatic<AndroidJavaObject>("getInstance"))
 				{
 					Debug.Log("setListener");
 					obj_ADManager.Call("setListener",obj_Activity,m_gameObject);
@@ -122,7 +130,8 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
-				using (AndroidJavaObject obj_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+				using (AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+				using (AndroidJavaObject obj_ADManager = cls_ADManager.CallStatic<AndroidJavaObject>("getInstance"))
 				{
 					Debug.Log("load Video");
 					obj_ADManager.Call("video",obj_Activity);
@@ -136,7 +145,8 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
-				using (AndroidJavaObject obj_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+				using (AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+				using (AndroidJavaObject obj_ADManager = cls_ADManager.CallStatic<AndroidJavaObject>("getInstance"))
 				{
 					Debug.Log("load Ins");
 					obj_ADManager.Call("Insvideo",obj_Activity);
@@ -150,7 +160,8 @@ namespace com.brirevio.ad
             {
 				using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
-				using (AndroidJavaObject obj_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+				using (AndroidJavaClass cls_ADManager = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+				using (AndroidJavaObject obj_ADManager = cls_ADManager.CallStatic<AndroidJavaObject>("getInstance"))
 				{
 					Debug.Log("show Banner");
 					obj_ADManager.Call("BannerAds", obj_Activity);

@@ -36,7 +36,7 @@ public class showAds : MonoBehaviour
             BrireVioAds.getInstance().init();
 
 
-            showBannerAd();
+            showBannerAd(true);
             adsInitalized = true;
             saveData.Instance.InitializedAds = true;
 
@@ -82,8 +82,6 @@ public class showAds : MonoBehaviour
     {
         Debug.Log("will show Reward Ad");
         rewardNumber = rewardvalue;
-
-        BrireVioAds.getInstance().videoAds();
 
         if (rewardVideoStatus())
         {
