@@ -13,6 +13,7 @@ public class EndlessTests
         Assert.Equal("Gameplay", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         LevelManager level = LevelManager.instance;
         Assert.Equal(11, Play.PlanetsAbove().Length);
+        Assert.Equal(5, Object.FindObjectsOfType<Coin_Script>().Count(c => c.tag == "coin" && c.transform.position.y < level.obst1.transform.position.y));
         Assert.Equal(9f, ((Vector2)(Ball.Instance.transform.position - level.STarget.transform.position)).sqrMagnitude, 0);
         float obst1Height = level.obst1.transform.position.y;
 
@@ -24,6 +25,27 @@ public class EndlessTests
         Assert.True(saveData.Instance.currentScore > 20);
         Assert.True(Play.Shows("text scoreText: 得分： " + saveData.Instance.currentScore));
         Assert.True(level.STarget.transform.position.y > Play.PlanetsAbove().Last().transform.position.y);
+    }
+
+    [Fact]
+    public void DifficultyRisesWithTheScoreAndTheFallStopsGrowingAtItsTop()
+    {
+        Play.Start();
+        Play.Run("click startButton", "frames 2");
+        LevelManager level = LevelManager.instance;
+        Assert.Equal(2, level.diffculty);
+        Play.JumpTo(level.obst1, 2f);
+        Play.JumpTo(Play.PlanetsAbove().First(p => p.transform.position.y > level.obst1.transform.position.y), 2f);
+        Assert.True(saveData.Instance.currentScore > 40);
+        Assert.Equal(3, level.diffculty);
+
+        // each step of SpeedUp comes after 1000 frames
+        for (int step = 0; step < 10; step++)
+        {
+            Ball.Instance.SpeedUp = 50f;
+            Play.Run("frames 1");
+        }
+        Assert.Equal(5f, level.downfall);
     }
 
     [Fact]
@@ -57,11 +79,11 @@ public class EndlessTests
     {
         Play.Start();
         Play.Run("click startButton", "frames 2");
-        Play.JumpTo(LevelManager.instance.Collectable, 0.75f);
+        int taken = CoinsTakenFlyingThroughTheFirst();
         Assert.False(LevelManager.instance.Collectable.activeSelf);
-        Assert.Equal(1, saveData.Instance.currentCoins);
-        Assert.Equal(41, Play.Profile.TotalCoins);
-        Assert.True(Play.Shows("text CurrentCoinsText: 1"));
+        Assert.Equal(taken, saveData.Instance.currentCoins);
+        Assert.Equal(40 + taken, Play.Profile.TotalCoins);
+        Assert.True(Play.Shows("text CurrentCoinsText: " + taken));
         Assert.True(Play.Find<AudioSource>("coinSound").isPlaying);
     }
 
@@ -71,8 +93,17 @@ public class EndlessTests
         Play.Start();
         Play.Profile.lockOfDoubleCoins = true;
         Play.Run("click startButton", "frames 2");
+        int taken = CoinsTakenFlyingThroughTheFirst();
+        Assert.Equal(2 * taken, saveData.Instance.currentCoins);
+        Assert.Equal(40 + 2 * taken, Play.Profile.TotalCoins);
+    }
+
+    // the first coins lie close together, so a flight through one may take another
+    static int CoinsTakenFlyingThroughTheFirst()
+    {
+        Vector3 first = LevelManager.instance.Collectable.transform.position;
+        Coin_Script[] coins = Object.FindObjectsOfType<Coin_Script>().Where(c => (c.transform.position - first).sqrMagnitude < 5f).ToArray();
         Play.JumpTo(LevelManager.instance.Collectable, 0.75f);
-        Assert.Equal(2, saveData.Instance.currentCoins);
-        Assert.Equal(42, Play.Profile.TotalCoins);
+        return coins.Count(c => !c || !c.gameObject.activeSelf);
     }
 }

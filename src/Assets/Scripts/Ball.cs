@@ -382,7 +382,7 @@ public class Ball : MonoBehaviour
         {
             if (LevelManager.instance.ObOffest < 30)
                 LevelManager.instance.ObOffest += 5;
-            if (downfall < 5)
+            if (LevelManager.instance.downfall < 5)
                 LevelManager.instance.downfall += 0.5f;
             RotateSpeed += 0.2f;
             SpeedUp = 0;

@@ -178,7 +178,7 @@ public class LevelManager : MonoBehaviour
         dx = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
         Old = obst1;
         dy = (STarget.transform.position.y - ((STarget.transform.position.y - obst1.transform.position.y) / 2));
-        if (!first)
+        if (first)
         {
             Collectable.transform.position = new Vector3(dx, dy, 0);
             inscoin = Instantiate(Collectable, new Vector3(dx, dy + 2, 0), Quaternion.identity);
@@ -327,7 +327,7 @@ public class LevelManager : MonoBehaviour
     }
     void Change_Diffculty()
     {
-        if(saveData.Instance.currentScore > 40 && diffculty == 0)
+        if(saveData.Instance.currentScore > 40 && diffculty == 2)
         {
             diffculty = 3;
         }
