@@ -70,13 +70,7 @@ public class LevelTests
         Play.Start();
         Play.Run("click startButton", "frames 2");
         LevelManager manager = LevelManager.instance;
-        GameManager.instance.CurrentLevel = ScriptableObject.CreateInstance<Level>();
-        manager.obst1.transform.GetChild(0).gameObject.SetActive(true);
-        var generator = new LevelGenerator { level = 3, stage = 3 };
-        generator.Create_Obstacles(ref manager.obst1, ref manager.enemies, ref manager.Left, ref manager.STarget, ref manager.Right, ref manager.obs, ref manager.GasCan, ref manager.Col);
-        generator.Populate_Positions();
-
-        Level layout = GameManager.instance.CurrentLevel;
+        Level layout = Generate(3);
         Assert.Equal(3, layout.Moons.Count);
         Assert.Equal(new[] { 0, 0, 0 }, layout.Moon_Type);
         Assert.Equal(new[] { 1, 1, 1 }, layout.Obstacle_Type);
@@ -89,5 +83,30 @@ public class LevelTests
         new LevelGenerator().Load_Level(manager.Col, manager.GasCan, manager.enemies, manager.obst1);
         Assert.Equal(planets + 3, Object.FindObjectsOfType<Obstacle>().Length);
         Assert.Contains(Object.FindObjectsOfType<Obstacle>(), p => p.transform.position == layout.Moons[2]);
+    }
+
+    [Fact]
+    public void EachGeneratedCoinAndCanIsStoredOnce()
+    {
+        Play.Start();
+        Play.Run("click startButton", "frames 2");
+        Level layout = Generate(2);
+        Assert.Equal(12, layout.Collectable_Coins.Distinct().Count());
+        Assert.Equal(12, layout.Collectable_Coins.Count);
+        layout = Generate(10);
+        Assert.Equal(2, layout.Collectable_Cans.Distinct().Count());
+        Assert.Equal(2, layout.Collectable_Cans.Count);
+    }
+
+    // three planets of a stage laid out above the first planet, and their positions stored
+    static Level Generate(int stage)
+    {
+        LevelManager manager = LevelManager.instance;
+        GameManager.instance.CurrentLevel = ScriptableObject.CreateInstance<Level>();
+        manager.obst1.transform.GetChild(0).gameObject.SetActive(true);
+        var generator = new LevelGenerator { level = 3, stage = stage };
+        generator.Create_Obstacles(ref manager.obst1, ref manager.enemies, ref manager.Left, ref manager.STarget, ref manager.Right, ref manager.obs, ref manager.GasCan, ref manager.Col);
+        generator.Populate_Positions();
+        return GameManager.instance.CurrentLevel;
     }
 }

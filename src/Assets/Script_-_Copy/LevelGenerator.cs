@@ -71,7 +71,7 @@ public class LevelGenerator : MonoBehaviour
         LevelManager.instance.Current = obst1.transform.position;
         for (int i = 0; i < level; i++)
         {
-            GameObject moon = new GameObject();
+            GameObject moon = null;
            
             if (i+1!=level)
             {
@@ -124,7 +124,6 @@ public class LevelGenerator : MonoBehaviour
         {
             obs = Instantiate(Can, new Vector3(posX, LevelManager.instance.Current.y + off, 0f), Quaternion.identity) as GameObject;
             obs.SetActive(true);
-            Collectable_Cans.Add(obs);
 
         }else
         {
@@ -271,7 +270,7 @@ public class LevelGenerator : MonoBehaviour
                 pat = 20;
             }
 
-            pat = Random.Range(x, pat);
+            pat = Random.Range(x, pat + 1);
 
             if (stage==1)
             {
@@ -296,8 +295,6 @@ public class LevelGenerator : MonoBehaviour
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
 
                     canins = Instantiate(Coins, new Vector3(dx + 2, dy, 0f), Quaternion.identity) as GameObject;
                     canins.SetActive(true);
@@ -308,8 +305,6 @@ public class LevelGenerator : MonoBehaviour
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
 
                     canins = Instantiate(Coins, new Vector3(dx + 2, dy - 2, 0f), Quaternion.identity) as GameObject;
                     canins.SetActive(true);
@@ -391,8 +386,6 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
