@@ -35,14 +35,20 @@ public class ProfileTests
     }
 
     [Fact]
-    public void SaveHoldingAnotherTypeIsRefused()
+    public void SaveHoldingAnotherTypeIsRefusedAndTheDefaultsAreKept()
     {
         saveData save = Start();
+        save.mData.highScore = 77;
         using (FileStream file = File.Create(Application.persistentDataPath + "/playerData.data"))
         {
             new BinaryFormatter().Serialize(file, new Version(1, 2));
         }
-        Assert.Throws<SerializationException>(() => save.loadLocal());
+        save.loadLocal();
+        Assert.Equal(77, save.mData.highScore);
+
+        Engine.LoadFirstScene("Profile");
+        Assert.Equal(40, saveData.Instance.mData.TotalCoins);
+        Assert.Equal(1, saveData.Instance.mData.mySessionsNumber);
     }
 
     [Fact]

@@ -293,10 +293,18 @@ public class saveData : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveDataBinder();
 
-            FileStream file = File.OpenRead(Application.persistentDataPath + "/playerData.data");
-            this.mData = (PlayerData)bf.Deserialize(file);
-            file.Close();
-            Debug.Log("Loaded Local Data");
+            using (FileStream file = File.OpenRead(Application.persistentDataPath + "/playerData.data"))
+            {
+                try
+                {
+                    this.mData = (PlayerData)bf.Deserialize(file);
+                    Debug.Log("Loaded Local Data");
+                }
+                catch (SerializationException)
+                {
+                    Debug.Log("Local Data Could Not Be Loaded");
+                }
+            }
         }
         else
         {
