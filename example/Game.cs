@@ -23,6 +23,11 @@ public static class Game
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return true;
+        if (words.Length < (words[0] == "touch" ? 4 : 2) && words[0] is "click" or "key" or "touch" or "tilt" or "frames")
+        {
+            output.WriteLine("missing argument to " + words[0]);
+            return true;
+        }
         int frames = 1;
         switch (words[0])
         {

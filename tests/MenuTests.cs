@@ -19,6 +19,10 @@ public class MenuTests
         LoadVideo intro = Object.FindObjectsOfType<LoadVideo>()[0];
         Assert.True(intro.Video.isPlaying);
         Assert.Same(intro.Video.texture, intro.image.texture);
+
+        var output = new StringWriter();
+        Assert.True(Game.Run("click", output));
+        Assert.Equal("missing argument to click", output.ToString().Trim());
     }
 
     [Fact]
