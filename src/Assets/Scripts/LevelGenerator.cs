@@ -122,12 +122,12 @@ public class LevelGenerator : MonoBehaviour
 
         if (stage>9 && !last)
         {
-            obs = Instantiate(Can, new Vector3(posX, LevelManager.instance.Current.y + off, 0f), Quaternion.identity) as GameObject;
+            obs = Instantiate(Can, new Vector3(posX, LevelManager.instance.Current.y + off, 0f), Quaternion.identity);
             obs.SetActive(true);
 
         }else
         {
-            obs = Instantiate(obst1, new Vector3(posX, LevelManager.instance.Current.y + off, 0f), Quaternion.identity) as GameObject;
+            obs = Instantiate(obst1, new Vector3(posX, LevelManager.instance.Current.y + off, 0f), Quaternion.identity);
             obs.GetComponentInChildren<RotateObstacle>().Parent = obs;
             int type = 0;
             if (stage > 4 && stage < 8)
@@ -200,7 +200,7 @@ public class LevelGenerator : MonoBehaviour
             dx = Random.Range(LimitX2 + 10, LimitX1 - 10);
             dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-            insEnemy = Instantiate(Enemy, new Vector3(dx, dy, 0f), Quaternion.identity) as GameObject;
+            insEnemy = Instantiate(Enemy, new Vector3(dx, dy, 0f), Quaternion.identity);
             insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
             insEnemy.SetActive(true);
             Obstacles.Add(insEnemy);
@@ -291,22 +291,22 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 2, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 2, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 2, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 2, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
                     break;
@@ -316,7 +316,7 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     if (stage>5)
                     {
@@ -327,21 +327,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -355,7 +355,7 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -370,7 +370,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -385,21 +385,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -413,33 +413,33 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -456,22 +456,22 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -483,23 +483,23 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 15, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 15, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -508,21 +508,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -534,22 +534,22 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2, LimitX1 - 20);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -558,21 +558,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -583,22 +583,22 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2, LimitX1 - 35);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -606,21 +606,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -633,32 +633,32 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2, LimitX1 - 30);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -666,21 +666,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -692,64 +692,64 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2, LimitX1 - 38);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -764,44 +764,44 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity) as GameObject;
-                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
-                    insEnemy.SetActive(true);
-                    Obstacles.Add(insEnemy);
-
-
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity);
+                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
+                    insEnemy.SetActive(true);
+                    Obstacles.Add(insEnemy);
+
+
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -812,17 +812,17 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -834,34 +834,34 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -874,12 +874,12 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -891,7 +891,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
@@ -901,21 +901,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -928,12 +928,12 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -945,7 +945,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
@@ -955,34 +955,34 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -994,17 +994,17 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 21);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -1016,7 +1016,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
@@ -1027,40 +1027,40 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
                     break;
@@ -1071,12 +1071,12 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -1088,7 +1088,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
@@ -1098,57 +1098,57 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
                     break;
@@ -1159,36 +1159,36 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
-                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
-                    insEnemy.SetActive(true);
-                    Obstacles.Add(insEnemy);
-
-
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity) as GameObject;
-                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
-                    insEnemy.SetActive(true);
-                    Obstacles.Add(insEnemy);
-
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity) as GameObject;
+
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity);
+                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
+                    insEnemy.SetActive(true);
+                    Obstacles.Add(insEnemy);
+
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity);
+                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
+                    insEnemy.SetActive(true);
+                    Obstacles.Add(insEnemy);
+
+
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -1200,7 +1200,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
 
 
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
@@ -1209,44 +1209,44 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -1257,10 +1257,10 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 , LimitX1  - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx , dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx , dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 3;
 
-                    can2ins = Instantiate(Can, new Vector3(dx+4, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx+4, dy, 0f), Quaternion.identity);
                       can2ins.SetActive(true);
                      Collectable_Cans.Add(can2ins);
 
@@ -1273,21 +1273,21 @@ public class LevelGenerator : MonoBehaviour
 
                    
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
@@ -1304,7 +1304,7 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 3;
                     insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
                     insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
@@ -1314,12 +1314,12 @@ public class LevelGenerator : MonoBehaviour
 
 
                   
-                    can2ins = Instantiate(Can, new Vector3(dx + 4, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 4, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 3;
                     insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
                     insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
@@ -1333,21 +1333,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
                     insEnemy.SetActive(true);
@@ -1361,39 +1361,39 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 3;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 3;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
                     break;
@@ -1403,52 +1403,52 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
-                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
-                    insEnemy.SetActive(true);
-                    Obstacles.Add(insEnemy);
-
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 9, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 15, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 12, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 15, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 18, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 21, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 24, dy, 0f), Quaternion.identity);
+                    insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
+                    insEnemy.SetActive(true);
+                    Obstacles.Add(insEnemy);
+
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 27, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 30, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -1464,7 +1464,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity) as GameObject;
+                    can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
@@ -1475,21 +1475,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
                     break;
@@ -1502,7 +1502,7 @@ public class LevelGenerator : MonoBehaviour
                     dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
 
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -1513,7 +1513,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
                     insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
 
-                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity) as GameObject;
+                    insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
@@ -1537,21 +1537,21 @@ public class LevelGenerator : MonoBehaviour
 
                     dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
 
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity) as GameObject;
-                    canins.SetActive(true);
-                    Collectable_Coins.Add(canins);
-
-
-                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
 
 
-                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity) as GameObject;
+                    canins = Instantiate(Coins, new Vector3(dx, dy - 6, 0f), Quaternion.identity);
+                    canins.SetActive(true);
+                    Collectable_Coins.Add(canins);
+
+
+                    canins = Instantiate(Coins, new Vector3(dx + 2, dy - 6, 0f), Quaternion.identity);
                     canins.SetActive(true);
                     Collectable_Coins.Add(canins);
                     break;
@@ -1632,21 +1632,21 @@ public class LevelGenerator : MonoBehaviour
         Obstacles = new List<GameObject>();
         for (int i = 0; i < GameManager.instance.CurrentLevel.Collectable_Coins.Count; i++)
         {
-            canins = Instantiate(coin, GameManager.instance.CurrentLevel.Collectable_Coins[i], Quaternion.identity) as GameObject;
+            canins = Instantiate(coin, GameManager.instance.CurrentLevel.Collectable_Coins[i], Quaternion.identity);
             canins.SetActive(true);
            
         }
 
         for (int i = 0; i < GameManager.instance.CurrentLevel.Collectable_Cans.Count; i++)
         {
-            canins = Instantiate(can, GameManager.instance.CurrentLevel.Collectable_Cans[i], Quaternion.identity) as GameObject;
+            canins = Instantiate(can, GameManager.instance.CurrentLevel.Collectable_Cans[i], Quaternion.identity);
             canins.SetActive(true);
 
         }
 
         for (int i = 0; i < GameManager.instance.CurrentLevel.Obstacles.Count; i++)
         {
-            canins = Instantiate(obstacle, GameManager.instance.CurrentLevel.Obstacles[i], Quaternion.identity) as GameObject;
+            canins = Instantiate(obstacle, GameManager.instance.CurrentLevel.Obstacles[i], Quaternion.identity);
             canins.GetComponent<RotateObstacle>().Enemy_Type = GameManager.instance.CurrentLevel.Obstacle_Type[i];
             try 
             {
@@ -1666,7 +1666,7 @@ public class LevelGenerator : MonoBehaviour
         }
         for (int i = 0; i < GameManager.instance.CurrentLevel.Moons.Count; i++)
         {
-            canins = Instantiate(moon, GameManager.instance.CurrentLevel.Moons[i], Quaternion.identity) as GameObject;
+            canins = Instantiate(moon, GameManager.instance.CurrentLevel.Moons[i], Quaternion.identity);
             
           
             canins.SetActive(true);
