@@ -115,9 +115,9 @@ public class LevelGenerator : MonoBehaviour
        
     }
 
-    void Instantiate_Moon(ref float LimitX2, ref float LimitX1, ref GameObject obs, ref GameObject obst1, ref float off, bool last)
+    void Instantiate_Moon(ref float LeftPos, ref float RightPos, ref GameObject obs, ref GameObject obst1, ref float off, bool last)
     {
-        float posX = Random.Range(LimitX2 + 10, LimitX1 - 10);
+        float posX = Random.Range(LeftPos + 10, RightPos - 10);
 
 
         if (stage>9 && !last)
@@ -192,12 +192,12 @@ public class LevelGenerator : MonoBehaviour
         LevelManager.instance.Last = obs;
     }
 
-    void One_Enemy(ref GameObject obs, ref GameObject Enemy, ref float  LimitX2, ref float LimitX1)
+    void One_Enemy(ref GameObject obs, ref GameObject Enemy, ref float  LeftPos, ref float RightPos)
     {
 
         if (LevelManager.instance.Old != null)
         {
-            dx = Random.Range(LimitX2 + 10, LimitX1 - 10);
+            dx = Random.Range(LeftPos + 10, RightPos - 10);
             dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
             insEnemy = Instantiate(Enemy, new Vector3(dx, dy, 0f), Quaternion.identity);
@@ -214,12 +214,12 @@ public class LevelGenerator : MonoBehaviour
     }
 
 
-    void Many_Enemy(ref GameObject obs, ref GameObject Enemy, ref float LimitX2, ref float LimitX1)
+    void Many_Enemy(ref GameObject obs, ref GameObject Enemy, ref float LeftPos, ref float RightPos)
     {
 
         if (LevelManager.instance.Old != null)
         {
-            dx = Random.Range(LimitX2+3, LimitX1-15);
+            dx = Random.Range(LeftPos+3, RightPos-15);
             dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
             int pat = 0;
@@ -288,7 +288,7 @@ public class LevelGenerator : MonoBehaviour
             switch (pat)
             {
                 case 0:
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 10, RightPos - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     canins = Instantiate(Coins, new Vector3(dx, dy, 0f), Quaternion.identity);
@@ -313,7 +313,7 @@ public class LevelGenerator : MonoBehaviour
 
 
                 case 1:
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 10, RightPos - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx, dy, 0f), Quaternion.identity);
@@ -325,7 +325,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -352,7 +352,7 @@ public class LevelGenerator : MonoBehaviour
                 case 2:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -383,7 +383,7 @@ public class LevelGenerator : MonoBehaviour
                         insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
                     }
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -410,7 +410,7 @@ public class LevelGenerator : MonoBehaviour
                 case 3:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -423,7 +423,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -453,7 +453,7 @@ public class LevelGenerator : MonoBehaviour
 
                 case 4:
 
-                    dx = Random.Range(LimitX2, LimitX1 - 15);
+                    dx = Random.Range(LeftPos, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -480,7 +480,7 @@ public class LevelGenerator : MonoBehaviour
                 case 5:
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -506,7 +506,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    dx = Random.Range(LimitX2, LimitX1 - 10);
+                    dx = Random.Range(LeftPos, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -531,7 +531,7 @@ public class LevelGenerator : MonoBehaviour
 
                 case 6:
 
-                    dx = Random.Range(LimitX2, LimitX1 - 20);
+                    dx = Random.Range(LeftPos, RightPos - 20);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -556,7 +556,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -580,7 +580,7 @@ public class LevelGenerator : MonoBehaviour
 
                 case 7:
 
-                    dx = Random.Range(LimitX2, LimitX1 - 35);
+                    dx = Random.Range(LeftPos, RightPos - 35);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -604,7 +604,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -630,7 +630,7 @@ public class LevelGenerator : MonoBehaviour
 
                 case 8:
 
-                    dx = Random.Range(LimitX2, LimitX1 - 30);
+                    dx = Random.Range(LeftPos, RightPos - 30);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -664,7 +664,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -689,7 +689,7 @@ public class LevelGenerator : MonoBehaviour
 
                 case 9:
 
-                    dx = Random.Range(LimitX2, LimitX1 - 38);
+                    dx = Random.Range(LeftPos, RightPos - 38);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -733,7 +733,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -761,7 +761,7 @@ public class LevelGenerator : MonoBehaviour
                 case 10:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -806,7 +806,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
@@ -828,7 +828,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) * 3 / 4;
 
@@ -845,7 +845,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -871,7 +871,7 @@ public class LevelGenerator : MonoBehaviour
                 case 11:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -885,7 +885,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
@@ -899,7 +899,7 @@ public class LevelGenerator : MonoBehaviour
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) * 3 / 4;
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -925,7 +925,7 @@ public class LevelGenerator : MonoBehaviour
                 case 12:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -939,7 +939,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
@@ -949,7 +949,7 @@ public class LevelGenerator : MonoBehaviour
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) * 3 / 4;
 
@@ -966,7 +966,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -991,7 +991,7 @@ public class LevelGenerator : MonoBehaviour
 
                 case 13:
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 21);
+                    dx = Random.Range(LeftPos + 10, RightPos - 21);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -1010,7 +1010,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
@@ -1021,7 +1021,7 @@ public class LevelGenerator : MonoBehaviour
                     Collectable_Cans.Add(can2ins);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) * 3 / 4;
 
@@ -1044,7 +1044,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -1068,7 +1068,7 @@ public class LevelGenerator : MonoBehaviour
                 case 14:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -1082,7 +1082,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
@@ -1092,7 +1092,7 @@ public class LevelGenerator : MonoBehaviour
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) * 3 / 4;
 
@@ -1132,7 +1132,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -1156,7 +1156,7 @@ public class LevelGenerator : MonoBehaviour
                 case 15:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 3;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -1194,7 +1194,7 @@ public class LevelGenerator : MonoBehaviour
                     Obstacles.Add(insEnemy);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
@@ -1203,7 +1203,7 @@ public class LevelGenerator : MonoBehaviour
                     can2ins = Instantiate(Can, new Vector3(dx + 7, dy, 0f), Quaternion.identity);
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
 
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) * 3 / 4;
 
@@ -1230,7 +1230,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 1;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -1254,7 +1254,7 @@ public class LevelGenerator : MonoBehaviour
                     break;
 
                 case 16:
-                    dx = Random.Range(LimitX2 , LimitX1  - 10);
+                    dx = Random.Range(LeftPos , RightPos  - 10);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx , dy, 0f), Quaternion.identity);
@@ -1269,7 +1269,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                    
 
@@ -1301,7 +1301,7 @@ public class LevelGenerator : MonoBehaviour
                 case 17:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -1331,7 +1331,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -1358,7 +1358,7 @@ public class LevelGenerator : MonoBehaviour
                 case 18:
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -1377,7 +1377,7 @@ public class LevelGenerator : MonoBehaviour
                     can2ins = Instantiate(Can, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     can2ins.SetActive(true);
                     Collectable_Cans.Add(can2ins);
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -1400,7 +1400,7 @@ public class LevelGenerator : MonoBehaviour
 
                 case 19:
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -1473,7 +1473,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
@@ -1499,7 +1499,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    dx = Random.Range(LimitX2 + 10, LimitX1 - 15);
+                    dx = Random.Range(LeftPos + 10, RightPos - 15);
                     dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
@@ -1535,7 +1535,7 @@ public class LevelGenerator : MonoBehaviour
 
 
 
-                    dx = Random.Range(LimitX2 + 15, LimitX1 - 10);
+                    dx = Random.Range(LeftPos + 15, RightPos - 10);
 
                     canins = Instantiate(Coins, new Vector3(dx, dy - 4, 0f), Quaternion.identity);
                     canins.SetActive(true);
