@@ -378,7 +378,7 @@ public class UIHandler : MonoBehaviour {
 	}
 	void Switch_To_Touch()
 	{
-		saveData.Instance.mData.controlType = 0;
+		saveData.Instance.mData.controlType = (int)saveData.control.TOUCH;
 		TouchOption.enabled = false;
 		TiltOption.enabled = true;
 
@@ -388,7 +388,7 @@ public class UIHandler : MonoBehaviour {
 
 	void Switch_To_Tilt()
 	{
-		saveData.Instance.mData.controlType = 1;
+		saveData.Instance.mData.controlType = (int)saveData.control.TILT;
 
 		TiltOption.GetComponent<Button>().image.GetComponent<Image>().sprite = BlueButton;
 		TouchOption.GetComponent<Button>().image.GetComponent<Image>().sprite = OrangeButton;
@@ -830,7 +830,7 @@ public class UIHandler : MonoBehaviour {
 	{
 		gameIsPaused = true;
 		shieldButton.gameObject.SetActive(false);
-		if (saveData.Instance.mData.controlType == 0)// touch is enabled
+		if (saveData.Instance.mData.controlType == (int)saveData.control.TOUCH)// touch is enabled
 		{
 			TiltOption.GetComponent<Button>().image.GetComponent<Image>().sprite = OrangeButton;
 			TouchOption.GetComponent<Button>().image.GetComponent<Image>().sprite = BlueButton;
