@@ -41,9 +41,9 @@ public class ScreenTests
         Assert.False(Play.Shows("button shieldButton"));
 
         Play.Run("click TiltOption");
-        Assert.Equal(1, Play.Profile.controlType);
+        Assert.Equal((int)saveData.control.TILT, Play.Profile.controlType);
         Play.Run("click TouchOption");
-        Assert.Equal(0, Play.Profile.controlType);
+        Assert.Equal((int)saveData.control.TOUCH, Play.Profile.controlType);
         Play.Run("click ResumeButton", "frames 5");
         Assert.True(LevelManager.instance.obst1.transform.position.y < planet.y);
         Assert.True(Play.Shows("button shieldButton"));
