@@ -121,7 +121,6 @@ public class Ball : MonoBehaviour
         {
             if (Push == true && Input.touchCount>0)
             {
-                t = new Touch();
                 t = Input.GetTouch(0);
                 Swipe(t);
                 if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Moved && saveData.Instance.mData.controlType == (int)saveData.control.TOUCH)
@@ -147,7 +146,6 @@ public class Ball : MonoBehaviour
 
                                 if (Input.touchCount > 0)
                                 {
-                                    touch2 = new Touch();
                                     touch2 = Input.GetTouch(0);
                                 }
 
@@ -349,7 +347,6 @@ public class Ball : MonoBehaviour
             if (t.phase == TouchPhase.Ended && Touches == 0)
             {
                 Swinging = false;
-                Vector3 ctou = Camera.main.ScreenToWorldPoint(t.position);
                 if (LastP.y > FirstP.y)
                 {
                         GenerateTouchWave();
@@ -486,9 +483,7 @@ public class Ball : MonoBehaviour
                     attached.gameObject.transform.GetChild(3).gameObject.SetActive(false);
                     _centre = col.gameObject.transform.position;
                     cLocation = col.gameObject.transform.position;
-                    float v = lastpos.y - _centre.y;
-                    float c = lastpos.x - _centre.x;
-                    _angle = Mathf.Atan2(v, c);
+                    _angle = Mathf.Atan2(lastpos.y - _centre.y, lastpos.x - _centre.x);
                     
                 }
                 else

@@ -21,8 +21,7 @@ public class Capture : MonoBehaviour {
 
        if (Ball.Instance.Push == true && dy > 0 && this.transform.position.y <= ball.transform.position.y + dy )
         {
-            Vector3 c = new Vector3(this.transform.position.x, ball.transform.position.y + dy, this.transform.position.z);
-            this.transform.position = c;
+            this.transform.position = new Vector3(this.transform.position.x, ball.transform.position.y + dy, this.transform.position.z);
         }
         
 

@@ -106,8 +106,7 @@ public class ShopManager : MonoBehaviour
                 buyCharacter();
                 saveData.Instance.CurrentScreen = null;
                 UIHandler.instance.wantToBuyScreen.SetActive(false);
-                string temptxt = "恭喜你买了 " + itemName;
-                UIHandler.instance.showUnlcokedScreen(temptxt);
+                UIHandler.instance.showUnlcokedScreen("恭喜你买了 " + itemName);
                 changeLock();
             }
             else if (itemType == type.shield)
@@ -115,8 +114,7 @@ public class ShopManager : MonoBehaviour
                 buyShield();
                 saveData.Instance.CurrentScreen = null;
                 UIHandler.instance.wantToBuyScreen.SetActive(false);
-                string temptxt = "恭喜你买了 " + itemName;
-                UIHandler.instance.showUnlcokedScreen(temptxt);
+                UIHandler.instance.showUnlcokedScreen("恭喜你买了 " + itemName);
             }
         }
         else//there is not money

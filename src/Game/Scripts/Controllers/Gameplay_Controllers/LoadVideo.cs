@@ -15,8 +15,7 @@ public class LoadVideo : MonoBehaviour
 
     void Start()
     {
-        WaitForSeconds w = new WaitForSeconds(1f);
-        StartCoroutine(StartVideo(w));
+        StartCoroutine(StartVideo(new WaitForSeconds(1f)));
     }
 
     void Update()
