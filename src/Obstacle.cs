@@ -70,7 +70,7 @@ public class Obstacle : MonoBehaviour
     /// <summary>
     /// Function to move all enemies in horizontal direction
     /// </summary>
-    void Move_Vertical()
+    void Move_Horizontal()
     {
         transform.position = new Vector3(transform.position.x + dirx * .2f, transform.position.y, transform.position.z);
         if (transform.position.x > Right.transform.position.x)
@@ -108,15 +108,15 @@ public class Obstacle : MonoBehaviour
     {
         enemyaround = UnityEngine.Random.Range(0, current_diff);
 
-        Vector3 take = LevelManager.instance.Last.transform.position;
+        Vector3 lastPosition = LevelManager.instance.Last.transform.position;
 
-        float colob = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
-        transform.position = new Vector3(colob, LevelManager.instance.Last.transform.position.y + LevelManager.instance.ObOffest, LevelManager.instance.Last.transform.position.z);
+        float moonX = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
+        transform.position = new Vector3(moonX, LevelManager.instance.Last.transform.position.y + LevelManager.instance.ObOffest, LevelManager.instance.Last.transform.position.z);
 
         LevelManager.instance.Last = gameObject;
 
         float posx = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
-        float posy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - take.y) / 2;
+        float posy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - lastPosition.y) / 2;
 
         past = Instantiate(LevelManager.instance.Col, new Vector3(posx, posy, 0), Quaternion.identity);
         past.SetActive(true);

@@ -120,10 +120,10 @@ public class RotateObstacle : MonoBehaviour
 	//Selected Horizontal motion
 	void Move_Horizontal()
 	{
-		float off = Left.GetComponent<BoxCollider2D>().offset.x;
-		float off1 = Right.GetComponent<BoxCollider2D>().offset.x;
-		float endx = (Right.transform.position.x + off1) - 3;
-		float startx = (Left.transform.position.x + off) + 3;
+		float leftOffset = Left.GetComponent<BoxCollider2D>().offset.x;
+		float rightOffset = Right.GetComponent<BoxCollider2D>().offset.x;
+		float endx = (Right.transform.position.x + rightOffset) - 3;
+		float startx = (Left.transform.position.x + leftOffset) + 3;
 
 		transform.position = new Vector3(transform.position.x + dirx * .2f, transform.position.y, transform.position.z);
 		if (transform.position.x > endx)

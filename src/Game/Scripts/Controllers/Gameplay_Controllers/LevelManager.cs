@@ -172,7 +172,7 @@ public class LevelManager : MonoBehaviour
         obst1.SetActive(true);
         obst2.SetActive(false);
         STarget.transform.position = new Vector2(Xstart, Ystart);
-        float xx = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
+        float moonX = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
         Current = STarget.transform.position;
         obst1.transform.position = new Vector2(Xstart-2, Current.y + ObOffest);
         dx = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
@@ -237,10 +237,10 @@ public class LevelManager : MonoBehaviour
     {
         oldv = Last.transform.position;
         Ball.Instance.cLocation = transform.position;
-        float xx = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
+        float moonX = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
         part.transform.position = Ball.Instance.attached.transform.position;
         offset = new Vector2(Ball.Instance.cLocation.x - Ball.Instance.Location.x, Ball.Instance.cLocation.y - Ball.Instance.Location.y);
-        Ball.Instance.attached.transform.position = new Vector3(xx, (Last.transform.position.y + ObOffest), Last.transform.position.z);
+        Ball.Instance.attached.transform.position = new Vector3(moonX, (Last.transform.position.y + ObOffest), Last.transform.position.z);
         Last = Ball.Instance.attached;
         dx = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
         dy = (Last.transform.position.y - ((Last.transform.position.y - oldv.y) / 2));
@@ -254,21 +254,21 @@ public class LevelManager : MonoBehaviour
         inscoin.SetActive(true);
         firemp = true;
         ObsCount++;
-        Obstacle t = Last.GetComponent<Obstacle>();
+        Obstacle obstacle = Last.GetComponent<Obstacle>();
         Last.transform.GetChild(0).gameObject.SetActive(false);
         Last.transform.GetChild(1).gameObject.SetActive(false);
         Last.transform.GetChild(2).gameObject.SetActive(false);
         Last.transform.GetChild(3).gameObject.SetActive(false);
-        t.enemyaround = UnityEngine.Random.Range(0, t.current_diff);
+        obstacle.enemyaround = UnityEngine.Random.Range(0, obstacle.current_diff);
         Last.transform.localScale = ObsScale;
         sprite = Last.GetComponent<SpriteRenderer>();
-        CircleCollider2D c = Last.GetComponent<CircleCollider2D>();
+        CircleCollider2D colr = Last.GetComponent<CircleCollider2D>();
         if (ObsCount % 2 == 0)
         {
             sprite.sprite = Moon2;
-            t.blue = true;
-            t.difchange = false;
-            c.radius =  0.5f;
+            obstacle.blue = true;
+            obstacle.difchange = false;
+            colr.radius =  0.5f;
             Last.gameObject.transform.GetChild(0).gameObject.SetActive(false);
             Last.gameObject.transform.GetChild(1).gameObject.SetActive(false);
             Last.gameObject.transform.GetChild(2).gameObject.SetActive(false);
@@ -276,10 +276,10 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
-            c.radius = 0.5f;
-            t.difchange = true;
+            colr.radius = 0.5f;
+            obstacle.difchange = true;
             sprite.sprite = Moon1;
-            t.blue = false;
+            obstacle.blue = false;
         }
     }
 
