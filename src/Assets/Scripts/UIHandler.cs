@@ -382,16 +382,16 @@ public class UIHandler : MonoBehaviour {
 		TouchOption.enabled = false;
 		TiltOption.enabled = true;
 
-		TiltOption.GetComponent<Button>().image.GetComponent<Image>().sprite = OrangeButton;
-		TouchOption.GetComponent<Button>().image.GetComponent<Image>().sprite = BlueButton;
+		TiltOption.image.sprite = OrangeButton;
+		TouchOption.image.sprite = BlueButton;
 	}
 
 	void Switch_To_Tilt()
 	{
 		saveData.Instance.mData.controlType = (int)saveData.control.TILT;
 
-		TiltOption.GetComponent<Button>().image.GetComponent<Image>().sprite = BlueButton;
-		TouchOption.GetComponent<Button>().image.GetComponent<Image>().sprite = OrangeButton;
+		TiltOption.image.sprite = BlueButton;
+		TouchOption.image.sprite = OrangeButton;
 
 		TouchOption.enabled = true;
 		TiltOption.enabled = false;
@@ -832,15 +832,15 @@ public class UIHandler : MonoBehaviour {
 		shieldButton.gameObject.SetActive(false);
 		if (saveData.Instance.mData.controlType == (int)saveData.control.TOUCH)// touch is enabled
 		{
-			TiltOption.GetComponent<Button>().image.GetComponent<Image>().sprite = OrangeButton;
-			TouchOption.GetComponent<Button>().image.GetComponent<Image>().sprite = BlueButton;
+			TiltOption.image.sprite = OrangeButton;
+			TouchOption.image.sprite = BlueButton;
 
 		}
 		else
 		{
-			TiltOption.GetComponent<Button>().image.GetComponent<Image>().sprite = BlueButton;
+			TiltOption.image.sprite = BlueButton;
             
-			TouchOption.GetComponent<Button>().image.GetComponent<Image>().sprite = OrangeButton;
+			TouchOption.image.sprite = OrangeButton;
 		}
 		PauseButton.gameObject.SetActive(false);
 		pauseScreen.SetActive(true);
