@@ -364,7 +364,7 @@ public class LevelGenerator : MonoBehaviour
                     {
                         insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 2;
                         insEnemy.GetComponent<RotateObstacle>().dirx = 1;
-                        insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
+                        insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<CircleCollider2D>();
                         insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
                     }
 
@@ -379,7 +379,7 @@ public class LevelGenerator : MonoBehaviour
                     {
                         insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 2;
                         insEnemy.GetComponent<RotateObstacle>().dirx = 1;
-                        insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
+                        insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<CircleCollider2D>();
                         insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
                     }
 
@@ -1306,7 +1306,7 @@ public class LevelGenerator : MonoBehaviour
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 3, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 3;
-                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
+                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<CircleCollider2D>();
                     insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
                     insEnemy.SetActive(true);
                     Obstacles.Add(insEnemy);
@@ -1321,7 +1321,7 @@ public class LevelGenerator : MonoBehaviour
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 3;
-                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
+                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<CircleCollider2D>();
                     insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
 
 
@@ -1510,7 +1510,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 4;
 
                     insEnemy.GetComponent<RotateObstacle>().dirx = 1;
-                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
+                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<CircleCollider2D>();
                     insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
 
                     insEnemy = Instantiate(Enemy, new Vector3(dx + 6, dy, 0f), Quaternion.identity);
@@ -1520,7 +1520,7 @@ public class LevelGenerator : MonoBehaviour
                     insEnemy.GetComponent<RotateObstacle>().Enemy_Type = 4;
 
                     insEnemy.GetComponent<RotateObstacle>().dirx = -1;
-                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<RotateObstacle>().GetComponent<CircleCollider2D>();
+                    insEnemy.GetComponent<RotateObstacle>().colider = insEnemy.GetComponent<CircleCollider2D>();
                     insEnemy.GetComponent<RotateObstacle>().colider.isTrigger = true;
 
 
