@@ -60,7 +60,7 @@ public class Obstacle : MonoBehaviour
             }
             //if planet reaches the bottom of parent then pool..
             if (transform.position.y < Colider.transform.position.y - 5 && gameObject != Ball.Instance.attached
-                && GameManager.instance.GameMode != 1 && GameManager.instance.GameMode == 0)
+                && GameManager.instance.GameMode == 0)
             {
                 Pool_Moon();
             }

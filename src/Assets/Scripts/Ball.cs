@@ -111,7 +111,7 @@ public class Ball : MonoBehaviour
     {
         Reset_RigidBody            ();
         GenerateKeyBoard_Wave      ();
-        if (GameManager.instance.GameMode == 1 && this.transform.position.y > LevelManager.instance.LastObstacle.transform.position.y + 20 && GameManager.instance.GameMode == 1)
+        if (GameManager.instance.GameMode == 1 && this.transform.position.y > LevelManager.instance.LastObstacle.transform.position.y + 20)
         {
             Die();
         }
