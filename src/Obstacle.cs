@@ -28,7 +28,7 @@ public class Obstacle : MonoBehaviour
     //is blue planet
     public bool blue;
 
-    GameObject past;
+    GameObject inscoin;
 
     //Used for rotating enemy
     public float Amp = 1;
@@ -118,14 +118,14 @@ public class Obstacle : MonoBehaviour
         float posx = UnityEngine.Random.Range(Left.transform.position.x + 10, Right.transform.position.x - 10);
         float posy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - lastPosition.y) / 2;
 
-        past = Instantiate(LevelManager.instance.Col, new Vector3(posx, posy, 0), Quaternion.identity);
-        past.SetActive(true);
-        past = Instantiate(LevelManager.instance.Col, new Vector3(posx + 2, posy, 0), Quaternion.identity);
-        past.SetActive(true);
-        past = Instantiate(LevelManager.instance.Col, new Vector3(posx, posy - 2, 0), Quaternion.identity);
-        past.SetActive(true);
-        past = Instantiate(LevelManager.instance.Col, new Vector3(posx + 2, posy - 2, 0), Quaternion.identity);
-        past.SetActive(true);
+        inscoin = Instantiate(LevelManager.instance.Col, new Vector3(posx, posy, 0), Quaternion.identity);
+        inscoin.SetActive(true);
+        inscoin = Instantiate(LevelManager.instance.Col, new Vector3(posx + 2, posy, 0), Quaternion.identity);
+        inscoin.SetActive(true);
+        inscoin = Instantiate(LevelManager.instance.Col, new Vector3(posx, posy - 2, 0), Quaternion.identity);
+        inscoin.SetActive(true);
+        inscoin = Instantiate(LevelManager.instance.Col, new Vector3(posx + 2, posy - 2, 0), Quaternion.identity);
+        inscoin.SetActive(true);
 
         if (saveData.Instance.currentScore > 1)
         {

@@ -223,7 +223,7 @@ public class LevelGenerator : MonoBehaviour
             dy = LevelManager.instance.Last.transform.position.y - (LevelManager.instance.Last.transform.position.y - LevelManager.instance.Old.transform.position.y) / 2;
 
             int pat = 0;
-            int x = 0;
+            int minPat = 0;
 
             if (stage>3 && stage<7)
             {
@@ -249,28 +249,28 @@ public class LevelGenerator : MonoBehaviour
 
             if (stage >=17 && stage <=19)
             {
-                x = 10;
+                minPat = 10;
                 pat = 15;
             }
 
 
             if (stage >19 && stage<24)
             {
-                x = 16;
+                minPat = 16;
                 pat =18;
             }
             if (stage >= 24 && stage < 26)
             {
-                x = 16;
+                minPat = 16;
                 pat = 19;
             }
             if (stage >= 26)
             {
-                x = 16;
+                minPat = 16;
                 pat = 20;
             }
 
-            pat = Random.Range(x, pat + 1);
+            pat = Random.Range(minPat, pat + 1);
 
             if (stage==1)
             {
